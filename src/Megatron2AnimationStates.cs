@@ -1,0 +1,5 @@
+public enum Megatron2AnimationStates
+{
+    Idle,
+    Kick
+}
