@@ -16,7 +16,7 @@ public class CharacterScript : MonoBehaviour {
 
 
     public float speed = 3f;
-    public float startingHealth = 100f;
+    public float startingHealth = 1f;
     int combo;
     public float jumpForce = 1500f;
     Vector3 moveDirection = Vector3.zero;
@@ -73,6 +73,7 @@ public class CharacterScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         har = speed;
+        currentState = anim.GetCurrentAnimatorStateInfo(0).IsName("Kick") ? Megatron2AnimationStates.Kick : Megatron2AnimationStates.Idle;
 
     }
 
@@ -133,6 +134,7 @@ public class CharacterScript : MonoBehaviour {
     public void JumpForce()
     {
         moveDirection1.y = jumpForce;
+        rigi.AddForce(moveDirection1);
 
     }
 
@@ -187,9 +189,7 @@ public class CharacterScript : MonoBehaviour {
         // Input is scaled by speed and the frame time; in FixedUpdate Time.deltaTime is the fixed
         // step.
         Movement = Movement * Time.deltaTime * speed;
-        // The force added includes the world position, so the push depends on where the robot
-        // stands, not just on input.
-        rigi.AddForce(transform.position + Movement);
+        rigi.AddForce(Movement);
  
 
     }
@@ -203,8 +203,8 @@ public class CharacterScript : MonoBehaviour {
 
 
     /// <summary>
-    /// Bar fill and health fall by the same amount, but health starts at 100 and the bar at its
-    /// full 1, so a 0.1 hit empties only a tenth of the bar.
+    /// Bar fill and health fall by the same amount and both start at 1, so they stay in step;
+    /// 10 hits of 0.1 reach zero.
     /// </summary>
     public void TakeDamage(float amount, Vector3 hitpoint)
     {

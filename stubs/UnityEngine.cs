@@ -134,8 +134,18 @@ namespace UnityEngine
         public readonly Dictionary<string, object> parameters = new();
 
         public void Play(string stateName) => state = stateName;
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new(state);
         public void SetFloat(string parameter, float value) => parameters[parameter] = value;
         public void SetBool(string parameter, bool value) => parameters[parameter] = value;
+    }
+
+    public struct AnimatorStateInfo
+    {
+        readonly string state;
+
+        internal AnimatorStateInfo(string state) => this.state = state;
+
+        public bool IsName(string name) => state == name;
     }
 
     public class AudioSource : Behaviour

@@ -28,8 +28,11 @@ public class GameTests
     }
 
     [Fact]
-    public void JoystickSetsSpeedAndPushesRobot()
+    public void JoystickSetsSpeedAndPushesRobotWhereverItStands()
     {
+        s.Robot.transform.position = new Vector3(5, 0, 5);
+        s.Do("axis 0 0");
+        Assert.Equal(Vector3.zero, Force(s.Robot));
         s.Do("axis 0 1");
         Assert.Equal(1f, RobotAnim.parameters["Speed"]);
         Assert.Equal(1f, RobotAnim.parameters["SpeedN"]);
@@ -44,6 +47,8 @@ public class GameTests
         s.Do("key space");
         Assert.Equal(true, RobotAnim.parameters["Jump"]);
         Assert.Equal(new Vector3(0, 1500, 0), Force(s.Robot));
+        s.Do("key c");
+        Assert.Equal(new Vector3(0, 3000, 0), Force(s.Robot));
     }
 
     [Fact]
@@ -71,19 +76,34 @@ public class GameTests
     public void RobotHitsHurtUntilDeathThenTimeStops()
     {
         s.Do("robot Water");
-        Assert.Equal(100f, s.Character.currentHealth);
+        Assert.Equal(1f, s.Character.currentHealth);
         s.Do("robot EPunch");
         Assert.Equal("HitReaction", RobotAnim.state);
         Assert.True(s.Robot.GetComponent<AudioSource>().isPlaying);
-        Assert.Equal(99.9f, s.Character.currentHealth, 3);
+        Assert.Equal(0.9f, s.Character.currentHealth, 3);
         Assert.Equal(0.9f, s.RobotBar.fillAmount, 3);
+        for (int hit = 2; hit <= 9; hit++) s.Do("robot EPunch");
+        Assert.Equal("HitReaction", RobotAnim.state);
+        Assert.Equal(0.1f, s.RobotBar.fillAmount, 3);
+        Assert.True(s.Controls.activeSelf);
         s.Do("robot Bullet");
-        Assert.Equal(99.8f, s.Character.currentHealth, 3);
-        Assert.Equal(0.8f, s.RobotBar.fillAmount, 3);
-        while (s.Character.currentHealth > 0) s.Do("robot EPunch");
         Assert.Equal("Death", RobotAnim.state);
         Assert.False(s.Controls.activeSelf);
         DefeatScreenShowsThreeSecondsLater();
+    }
+
+    [Fact]
+    public void OnlyAFootInTheKickLaunchesTheBall()
+    {
+        s.Do("foot");
+        Assert.Equal(Vector3.zero, Force(s.Ball));
+        s.Do("kick");
+        s.Do("foot");
+        Assert.Equal(new Vector3(0, 2000, 1000), Force(s.Ball));
+        s.Ball.SendMessage("OnTriggerEnter", new GameObject("Hand") { tag = "Hand" }.AddComponent<Collider>());
+        s.Do("punch");
+        s.Do("foot");
+        Assert.Equal(new Vector3(0, 2000, 1000), Force(s.Ball));
     }
 
     [Fact]
