@@ -109,12 +109,12 @@ public class Scene
 
     public string Status()
     {
-        var last = SpawnedCars.LastOrDefault();
+        var cars = SpawnedCars;
         return $"t={Time.time:0.00} robot={Robot.GetComponent<Animator>().state ?? "-"} health={Character.currentHealth:0.##} " +
             $"bar={RobotBar.fillAmount:0.##} force={Robot.GetComponent<Rigidbody>().force} ball={Ball.GetComponent<Rigidbody>().force} " +
             $"carBar={CarBar.fillAmount:0.##} carForce={Car.GetComponent<Rigidbody>().force} camera={(MainCamera.activeSelf ? "main" : "car")} " +
             $"tip={Shown(CameraTip)} sword={Shown(Sword)} oldSword={Shown(OldSword)} controls={Shown(Controls)} youLose={Shown(YouLose)} " +
-            $"timeScale={Time.timeScale} cars={SpawnedCars.Length} last={last?.transform.position.ToString() ?? "-"}";
+            $"timeScale={Time.timeScale} cars={cars.Length} last={cars.LastOrDefault()?.transform.position.ToString() ?? "-"}";
     }
 
     public static void Main()
