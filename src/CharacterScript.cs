@@ -74,6 +74,16 @@ public class CharacterScript : MonoBehaviour {
 	void Update () {
         har = speed;
         currentState = anim.GetCurrentAnimatorStateInfo(0).IsName("Kick") ? Megatron2AnimationStates.Kick : Megatron2AnimationStates.Idle;
+        // GetKeyDown is true for one frame, so it is read here, once a frame, and not per physics
+        // step.
+        if (Input.GetKeyDown("space"))
+        {
+
+
+            anim.SetBool("Jump", true);
+            rigi.AddForce(transform.up * jumpForce);
+
+        }
 
     }
 
@@ -113,16 +123,6 @@ public class CharacterScript : MonoBehaviour {
 
         }
 
-        // GetKeyDown reads from FixedUpdate can be missed or repeated when physics steps and
-        // frames don't line up.
-        if (Input.GetKeyDown("space"))
-        {
-
-
-            anim.SetBool("Jump", true);
-            rigi.AddForce(transform.up * jumpForce);
-
-        }
 
 
 

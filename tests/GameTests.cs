@@ -49,6 +49,9 @@ public class GameTests
         Assert.Equal(new Vector3(0, 1500, 0), Force(s.Robot));
         s.Do("key c");
         Assert.Equal(new Vector3(0, 3000, 0), Force(s.Robot));
+        Time.timeScale = 0f;
+        s.Do("key space");
+        Assert.Equal(new Vector3(0, 4500, 0), Force(s.Robot));
     }
 
     [Fact]
